@@ -1,0 +1,74 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test: the game's statics as in a new process, its own save folder, the start's scene.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string folder = Path.Combine(Path.GetTempPath(), "miner-test-" + Guid.NewGuid().ToString("N"));
+	protected Scene scene;
+
+	protected GameTest()
+	{
+		Directory.CreateDirectory(folder);
+		Build();
+	}
+
+	/// <summary>A new scene on the same save folder, as when the game starts again.</summary>
+	protected void Build()
+	{
+		foreach (Type type in typeof(Globals).Assembly.GetTypes())
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		// The values Globals' field initialisers give in a new process.
+		Globals.levelDesign = -1;
+		Globals.mapsPositions = new System.Collections.Generic.List<mapSpots>();
+		Globals.SoundFx = Globals.Music = 1;
+		Globals.ActiveSoundFX = Globals.ActiveMusic = true;
+		UnityEngine.Random.InitState(7);
+		scene = Scene.Build(folder);
+		Loop.Step();
+	}
+
+	public void Dispose()
+	{
+		Loop.Reset();
+		Directory.Delete(folder, true);
+	}
+
+	protected static void Wait(double seconds) { Loop.Run(seconds); }
+
+	protected void Do(string command)
+	{
+		Assert.Null(Program.Run(scene, command.Split(' ')));
+	}
+
+	protected static T Script<T>(string objectName) where T : class { return GameObject.Find(objectName).GetComponent<T>(); }
+
+	/// <summary>Enters mine 1 as a new player does: the exchange's start grants its coins, then level 1 is bought.</summary>
+	protected void StartLevelOne()
+	{
+		Wait(1.5);
+		Do("press 1 clickToEnter");
+		Wait(0.1);
+		Do("press Exchange clickToClose");
+		Do("press 1 clickToEnter");
+	}
+
+	/// <summary>A ball of the given colour placed on the board, as the spawner places one.</summary>
+	protected GameObject Ball(int colour, float x, float y)
+	{
+		GameObject ball = UnityEngine.Object.Instantiate(scene.ballPrefabs[colour], new Vector3(x, y, 0), Quaternion.identity);
+		ball.name = Scene.BallNames[colour];
+		return ball;
+	}
+
+	protected static string Num(float v) { return v.ToString(CultureInfo.InvariantCulture); }
+}
