@@ -383,7 +383,7 @@ public class Scene
 		gps.gameLogo = hud.GLogo;
 		gps.instrPnl = instructions;
 		gps.instTxt = typer;
-		//PING
+		gps.pingAddress = "127.0.0.1";
 		gps.score = "board_score"; gps.famous = "board_wealth"; gps.coins = "board_coins"; gps.iron = "board_iron";
 		gps.copper = "board_copper"; gps.silver = "board_silver"; gps.gold = "board_gold"; gps.time = "board_time";
 

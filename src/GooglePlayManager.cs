@@ -22,6 +22,7 @@ public class GooglePlayManager : MonoBehaviour {
 	public Sprite gameLogo;
 	public GameObject instrPnl;
 	public TypeWritter instTxt;
+	public string pingAddress = "203.0.113.10";
 
 	/// <summary>
 	/// Waits on each frame end for the ping to complete, for up to 10 seconds of level time.
@@ -29,7 +30,7 @@ public class GooglePlayManager : MonoBehaviour {
 	IEnumerator CheckConnection ()
 	{
 		float startTime = Time.timeSinceLevelLoad;
-		Ping ping = new Ping ("203.0.113.10");
+		Ping ping = new Ping (pingAddress);
 		while (true) {
 
 			// isDone only says the ping finished, not that it reached the host; this is the only

@@ -29,12 +29,12 @@ public class MainMenuPanel : MonoBehaviour {
 	
 	public void BuyAndNewGame ()
 	{
- 
+		GameObject.Find ("Player").GetComponent<GenerateBalls> ().buyNewLevel ();
 		}
 
 	public void ReplayAndNewGame ()
 	{
-  
+		GameObject.Find ("Player").GetComponent<GenerateBalls> ().replayLevel ();
 		}
 
 	public void ToggleSounds ()

@@ -226,6 +226,19 @@ public class SelectBalls : MonoBehaviour
 
     void ClearSelected()
     {
+        for (int i = 0; i < selectedBalls.Count; i++)
+        {
+            if (selectedBalls[i].gameObject.activeInHierarchy)
+            {
+                selectedBalls[i].GetComponent<Ball>().activeScore = true;
+                selectedBalls[i].GetComponent<Ball>().isToBeDestroy = true;
+            }
+        }
+        selectedBalls.Clear();
+        if (Globals.ActiveSoundFX)
+        {
+            StartCoroutine("AudioSPlay");
+        }
     }
 
     void NewWayGather(GameObject selctedObject)

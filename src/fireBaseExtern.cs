@@ -43,6 +43,7 @@ public class fireBaseExtern : MonoBehaviour
 
 
     public void callFire() {
+        Application.ExternalEval(ConectToFireNewUser);
     }
 
     /// <summary>

@@ -19,5 +19,8 @@ public class StartTests : GameTest
 		Assert.Same(sign.gameObject, marker.targetObject);
 		Assert.True(marker.moving);
 		Assert.Equal(Environment.UserName, Globals.userName);
+		Assert.Equal("127.0.0.1", scene.playGames.GetComponent<GooglePlayManager>().pingAddress);
+		Assert.True(Globals.conectedToGP);
+		Assert.Same(scene.main.GetComponent<MainPanel>().GLogo, scene.main.GetComponent<MainPanel>().LogoIm.sprite);
 	}
 }
