@@ -45,10 +45,6 @@ public class CameraMove : MonoBehaviour {
 		// Target refresh runs every two moving times; the mode toggle every movingTime plus 24 s.
 		InvokeRepeating("GetCoordinates",12, movingTime*2);
 		InvokeRepeating("TogleInMixedMovment",1, movingTime+24);
-
-		// Set after placement, so the first position uses the stored depth and later targets use
-		// -4.5.
-		Globals.CamPosZ = -4.5f;
 	}
 
     public void globalsCamOptionHasChaneged()

@@ -68,9 +68,7 @@ public class CameraOptionsPanel : MonoBehaviour {
 	}
 
 	private void Start(){
-		// Scaled by 0.1 here but not in changeZSelection, so the two directions differ by ten
-		// times.
-		zPosSlider.value = Globals.CamPosZ * 0.1f;
+		zPosSlider.value = -Globals.CamPosZ;
 	}
 
 	private void Update(){

@@ -102,7 +102,7 @@ public class DesignLevel : MonoBehaviour
                 }
                 else if (pDesign <= setLvl.Count)
                 {
-                    Globals.levelDesign = Random.Range(pDesign, pDesign + 12);
+                    Globals.levelDesign = Random.Range(pDesign - 12, pDesign);
                 }
             }
 

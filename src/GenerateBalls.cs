@@ -108,6 +108,7 @@ public class GenerateBalls : MonoBehaviour
             Globals.pick += 4;
             Globals.coins -= (int)System.Math.Ceiling(12 + 3.4 * Globals.level);
             Globals.hasCompletedLevel = false;
+            Globals.levelDesign = -1;
             Globals.level++;
            
             mainUp.GetComponent<MainPanel>().UpdatePickAndLunch();

@@ -535,10 +535,9 @@ public class Globals : MonoBehaviour {
 		CameraMix = LData.pCameraMix;
 		HQ = LData.HQ;
 		CamPosZ = LData.CamPosZ;
-		// A zero distance is read as unset; the replacement is positive 4.5, while Start uses
-		// -4.5.
+		// A zero distance is read as unset and replaced by -4.5, as in Start.
 		if (CamPosZ == 0) {
-			CamPosZ = 4.5f;
+			CamPosZ = -4.5f;
 		}
 
 		// Goal progress is restored only for an unfinished level; a finished level opens the map
@@ -641,9 +640,7 @@ public class Globals : MonoBehaviour {
 		SData.pCameraMix = CameraMix;
 		SData.HQ = HQ;
 		SData.CamPosZ = CamPosZ;
-		// OpenOrCreate does not truncate the file, so a shorter payload leaves the old bytes after
-		// it.
-		FileStream file = File.Open (Application.persistentDataPath + "/player.dgs", FileMode.OpenOrCreate);
+		FileStream file = File.Open (Application.persistentDataPath + "/player.dgs", FileMode.Create);
 		bFormater.Serialize (file, SData);
 		file.Close ();
 	}

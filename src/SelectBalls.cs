@@ -258,15 +258,15 @@ public class SelectBalls : MonoBehaviour
             }
         }
         
-        // A bin in the group clears it at once, and the length checks below then act on an already
-        // emptied list.
+        // A bin in the group clears it at once; the length checks below only run for a group without
+        // one.
         if (checkBin)
         {
             ClearSelected(numOfCollecetedBalls, selctedObject);
         }
 
             // Groups of two or fewer award nothing; the tapped ball starts a fresh group.
-            if (numOfCollecetedBalls <= 2)
+            else if (numOfCollecetedBalls <= 2)
         {
             foreach (GameObject item in listToBeDeleted)
             {

@@ -25,7 +25,7 @@ public class ShowInstructions : MonoBehaviour {
 
     public void updateText(string newTxt)
     {
-        InstGO.GetComponent<TypeWritter>().TypeText = newInstTxt;
+        InstGO.GetComponent<TypeWritter>().TypeText = newTxt;
         InstGO.GetComponent<TypeWritter>().UpdateText = true;
     }
 
