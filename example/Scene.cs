@@ -249,15 +249,15 @@ public class Scene
 		hud.picksTxt = Label(main, "Picks");
 		hud.lunchesTxt = Label(main, "Lunchboxes");
 		hud.coinIm = Obj("CoinIcon", main);
-		hud.coinTxt = Label(hud.coinIm, "Coins");
+		hud.coinTxt = Label(hud.coinIm, "CoinsText");
 		hud.ironIm = Obj("IronIcon", main);
-		hud.ironTxt = Label(hud.ironIm, "Iron");
+		hud.ironTxt = Label(hud.ironIm, "IronText");
 		hud.copperIm = Obj("CopperIcon", main);
-		hud.copperTxt = Label(hud.copperIm, "Copper");
+		hud.copperTxt = Label(hud.copperIm, "CopperText");
 		hud.silverIm = Obj("SilverIcon", main);
-		hud.silverTxt = Label(hud.silverIm, "Silver");
+		hud.silverTxt = Label(hud.silverIm, "SilverText");
 		hud.goldIm = Obj("GoldIcon", main);
-		hud.goldTxt = Label(hud.goldIm, "Gold");
+		hud.goldTxt = Label(hud.goldIm, "GoldText");
 		hud.XPBar = Bar(main, "XPBar", 0, 1234);
 		hud.timerBar = Bar(main, "TimerBar", 0, 124);
 
@@ -298,11 +298,11 @@ public class Scene
 		endGame = Panel("EndGame", false);
 		EndGamePanel end = With<EndGamePanel>(endGame);
 		end.scoreTxt = Label(endGame, "Score");
-		end.coinsTxt = Label(endGame, "Coins");
-		end.ironTxt = Label(endGame, "Iron");
-		end.copperTxt = Label(endGame, "Copper");
-		end.silverTxt = Label(endGame, "Silver");
-		end.goltTxt = Label(endGame, "Gold");
+		end.coinsTxt = Label(endGame, "CoinsTotal");
+		end.ironTxt = Label(endGame, "IronTotal");
+		end.copperTxt = Label(endGame, "CopperTotal");
+		end.silverTxt = Label(endGame, "SilverTotal");
+		end.goltTxt = Label(endGame, "GoldTotal");
 		end.G1Im = Obj("G1Image", endGame); end.G2Im = Obj("G2Image", endGame); end.G3Im = Obj("G3Image", endGame);
 		end.G4Im = Obj("G4Image", endGame); end.G5Im = Obj("G5Image", endGame); end.G6Im = Obj("G6Image", endGame);
 		end.G7Im = Obj("G7Image", endGame);

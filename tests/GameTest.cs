@@ -34,7 +34,6 @@ public abstract class GameTest : IDisposable
 		Globals.ActiveSoundFX = Globals.ActiveMusic = true;
 		UnityEngine.Random.InitState(7);
 		scene = Scene.Build(folder);
-		Loop.Step();
 	}
 
 	public void Dispose()
@@ -70,5 +69,54 @@ public abstract class GameTest : IDisposable
 		return ball;
 	}
 
-	protected static string Num(float v) { return v.ToString(CultureInfo.InvariantCulture); }
+	/// <summary>n balls of one colour, eight a row from (2, -3) upward, inside the reveal area and clear of the spawn rows.</summary>
+	protected GameObject[] Group(int colour, int n)
+	{
+		GameObject[] group = new GameObject[n];
+		for (int i = 0; i < n; i++)
+			group[i] = Ball(colour, 2 + i % 8, -3 + i / 8);
+		return group;
+	}
+
+	protected void Tap(GameObject ball)
+	{
+		Vector3 at = ball.transform.position;
+		Do("touch " + at.x.ToString(CultureInfo.InvariantCulture) + " " + at.y.ToString(CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>Taps the group's first ball, lets the selection spread, then taps a ball of another colour, which clears the group.</summary>
+	protected void TapAndClear(GameObject[] group, int otherColour)
+	{
+		Tap(group[0]);
+		Wait(0.4);
+		Tap(Ball(otherColour, 20, -3));
+	}
+
+	/// <summary>The reward a cleared group left (a clone's name), taken off the board; null when none.</summary>
+	protected static string Reward()
+	{
+		foreach (string name in new[] { "GoldCoin", "Iron", "Copper", "Silver", "Gold", "Bin" })
+			if (GameObject.Find(name) is GameObject found)
+			{
+				UnityEngine.Object.Destroy(found);
+				return name;
+			}
+		return null;
+	}
+
+	protected static string Captured(Action action)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
 }
