@@ -13,7 +13,7 @@ namespace UnityEngine
 	}
 
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8, FreezeRotation = 112 }
+	public enum RigidbodyConstraints { FreezePositionZ = 8, FreezeRotation = 112 }
 
 	public class Rigidbody : Component
 	{
