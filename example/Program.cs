@@ -15,6 +15,18 @@ public static class Program
 		string folder = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".miner");
 		Directory.CreateDirectory(folder);
 		Scene scene = Scene.Build(folder);
+		// What the editor or the phone sets.
+		foreach (string setting in args.Skip(1))
+		{
+			if (setting == "drag")
+				scene.player.GetComponent<SelectBalls>().oldSelection = true;
+			else if (setting == "noads")
+				UnityEngine.Advertisements.Advertisement.isSupported = false;
+			else if (setting == "offline")
+				scene.playGames.GetComponent<GooglePlayManager>().pingAddress = ""; // no address: no echo is sent
+			else
+				Console.WriteLine("unknown setting " + setting);
+		}
 		Loop.Step();
 		Console.WriteLine(Status(scene));
 		string line;
@@ -31,7 +43,7 @@ public static class Program
 			}
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 			{
-				Console.WriteLine("usage: wait S | touch X Y [X Y ...] | tilt X Y Z | back | press OBJECT METHOD | slide OBJECT VALUE | quit");
+				Console.WriteLine("usage: wait S | touch X Y [X Y ...] | tilt X Y Z | back | press BUTTON | slide SLIDER VALUE | page METHOD [WORD ...] | quit");
 			}
 		}
 	}
@@ -63,35 +75,103 @@ public static class Program
 				Loop.Step();
 				return null;
 			case "press":
-				return Press(words[1], words[2]);
+				if (!Buttons(scene).TryGetValue(words[1], out Action click))
+					return words[1] + " is not shown";
+				Handle(words[1], click);
+				return null;
 			case "slide":
-				GameObject go = GameObject.Find(words[1]);
-				Slider slider = go == null ? null : go.GetComponent<Slider>();
-				if (slider == null)
-					return "no slider on an active object named " + words[1];
-				slider.value = Number(words[2]);
-				scene.onSlide[slider]();
+				foreach (KeyValuePair<Slider, Action> slider in scene.onSlide)
+					if (slider.Key.name == words[1] && slider.Key.gameObject.activeInHierarchy)
+					{
+						slider.Key.value = Number(words[2]);
+						Handle(words[1], slider.Value);
+						return null;
+					}
+				return words[1] + " is not shown";
+			case "page":
+				MethodInfo method = typeof(fireBaseExtern).GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (method == null)
+					return "fireBaseExtern has no method " + words[1];
+				if (method.GetParameters().Length != words.Length - 2)
+					return method.Name + " takes " + method.GetParameters().Length + " words";
+				try
+				{
+					method.Invoke(scene.fireBase.GetComponent<fireBaseExtern>(), words.Skip(2).ToArray<object>());
+				}
+				catch (TargetInvocationException e)
+				{
+					Console.Error.WriteLine("fireBaseExtern." + method.Name + ": " + e.InnerException);
+				}
 				return null;
 		}
 		throw new FormatException();
 	}
 
-	/// <summary>The public method of a script on the active object, as the editor wires a button.</summary>
-	public static string Press(string objectName, string method)
+	/// <summary>Calls a handler as the engine does (a fault is printed and the game goes on), then runs one frame.</summary>
+	static void Handle(string name, Action handler)
 	{
-		GameObject go = GameObject.Find(objectName);
-		if (go == null)
-			return "no active object named " + objectName;
-		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+		try
 		{
-			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
-			if (m != null)
-			{
-				m.Invoke(script, null);
-				return null;
-			}
+			handler();
 		}
-		return objectName + " has no button for " + method;
+		catch (Exception e)
+		{
+			Console.Error.WriteLine(name + ": " + e);
+		}
+		Loop.Step();
+	}
+
+	static IEnumerable<MapSign> Signs()
+	{
+		for (int i = 1; i <= Globals.mapsPositions.Count; i++)
+			if (GameObject.Find(i.ToString()) is GameObject sign)
+				yield return sign.GetComponent<MapSign>();
+	}
+
+	/// <summary>The buttons that can be pressed now: the wired ones that are shown, and the mine signs whose plate takes clicks while the map shows.</summary>
+	static Dictionary<string, Action> Buttons(Scene scene)
+	{
+		Dictionary<string, Action> shown = new Dictionary<string, Action>();
+		foreach (KeyValuePair<GameObject, Action> button in scene.onClick)
+			if (button.Key.activeInHierarchy)
+				shown[button.Key.name] = button.Value;
+		foreach (MapSign sign in Signs())
+			if (scene.mapCamera.activeInHierarchy && sign.enterLevel.gameObject.activeInHierarchy && sign.plate.GetComponentInChildren<GraphicRaycaster>().enabled)
+				shown[sign.name] = sign.clickToEnter;
+		return shown;
+	}
+
+	/// <summary>What a tap at each spawn point of the layout hits, found as SelectBalls finds it.</summary>
+	static string Board(Scene scene)
+	{
+		List<string> points = new List<string>();
+		foreach (GameObject point in GameObject.FindGameObjectsWithTag("GenPoint"))
+		{
+			Vector3 at = point.transform.position;
+			Ray ray = scene.mainCamera.GetComponent<Camera>().ScreenPointToRay(at);
+			string hit = Physics.Raycast(ray, out RaycastHit found, 10, 1 << 9) ? found.collider.gameObject.name : "-";
+			points.Add(at.x.ToString(CultureInfo.InvariantCulture) + "," + at.y.ToString(CultureInfo.InvariantCulture) + " " + hit);
+		}
+		return string.Join("  ", points);
+	}
+
+	static string SignState(MapSign sign)
+	{
+		Color shown = sign.enterLevel.GetComponent<Image>().color;
+		return shown.Equals((Color)sign.canBuyColor) ? "can buy" : shown.Equals((Color)sign.canNotBuyColor) ? "too dear"
+			: shown.Equals((Color)sign.hasPlayedLevelColor) ? "played" : shown.Equals((Color)sign.invisableColor) ? "hidden" : "-";
+	}
+
+	static string Colour(Color c)
+	{
+		return "(" + Math.Round(c.r * 255) + ", " + Math.Round(c.g * 255) + ", " + Math.Round(c.b * 255) + ")";
+	}
+
+	static string Sound(GameObject source)
+	{
+		AudioSource audio = source.GetComponent<AudioSource>();
+		return source.name + " " + (audio.clip == null ? "-" : audio.clip.name) + " volume " + audio.volume.ToString(CultureInfo.InvariantCulture)
+			+ (audio.isPlaying ? " playing" : " stopped") + (audio.mute ? " muted" : "");
 	}
 
 	static string Goal(string name, bool on, int progress, int target)
@@ -115,6 +195,13 @@ public static class Program
 			+ "\nselected " + (SelectBalls.SelectedBall ?? "-") + ", group " + group.Count
 			+ "\ninstruction: " + scene.instructionText.GetComponent<Text>().text
 			+ "\nopen: " + string.Join(", ", scene.panels.Where(p => p.activeSelf).Select(p => p.name))
-			+ (scene.mapCamera.activeSelf ? ", map" : "") + "\n";
+			+ (scene.mapCamera.activeSelf ? ", map" : "")
+			+ (Buttons(scene).Count > 0 ? "\nbuttons: " + string.Join(", ", Buttons(scene).Keys) : "")
+			+ (Globals.isPlaying && scene.mainCamera.activeInHierarchy ? "\nboard: " + Board(scene) : "")
+			+ (scene.mapCamera.activeInHierarchy ? "\nsigns: " + string.Join(", ", Signs().Select(s => s.levelTxt.text + " " + SignState(s))) : "")
+			+ "\nview: camera " + scene.mainCamera.transform.position + " fov " + scene.mainCamera.GetComponent<Camera>().fieldOfView.ToString(CultureInfo.InvariantCulture)
+			+ ", backdrop " + Colour(scene.background.GetComponent<MeshRenderer>().material.color)
+			+ ", logo " + (scene.main.GetComponent<MainPanel>().LogoIm.sprite?.name ?? "-")
+			+ "\nsound: " + Sound(scene.music) + ", " + Sound(scene.musicList) + "\n";
 	}
 }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public class Scene
 {
-	public static readonly string[] BallNames = { "Red", "Blue", "Green", "Yellow", "Purple", "Orange" };
+	public static readonly string[] BallNames = { "Red", "Blue", "Green", "Yellow", "Purple", "Orange", "Cyan", "White" };
 	public GameObject player, mainCamera, mapCamera, main, goals, instructions, instructionText, endGame, exchange,
 		freeCrate, adButton, options, cameraOptions, mainMenu, newReplay, help, exit, tiltIcon, background, collector,
 		reveal, crusher, fireBase, playGames, playerSign, music, musicList, frames, backButton;
@@ -17,6 +17,8 @@ public class Scene
 	public GameObject binPrefab, woodBoxPrefab, hourGlassPrefab, coinPrefab, ironPrefab, copperPrefab, silverPrefab, goldPrefab, mineSignPrefab;
 	public List<GameObject> panels = new List<GameObject>();
 	public readonly Dictionary<Slider, Action> onSlide = new Dictionary<Slider, Action>();
+	/// <summary>Each button and its handler, as the editor wires onClick.</summary>
+	public readonly Dictionary<GameObject, Action> onClick = new Dictionary<GameObject, Action>();
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null)
 	{
@@ -70,7 +72,7 @@ public class Scene
 		GameObject go = Obj(name, null, 0, 0, 0, "Ball");
 		go.layer = 9;
 		Ball ball = With<Ball>(go);
-		float shade = (index + 1) / 7f;
+		float shade = (index + 1) / 9f;
 		ball.Colors = new[] { Mat(shade, 0.3f, 1 - shade), Mat(1, 1, 1), Mat(1, 1, 0.5f) };
 		ball.bscore = 10;
 		ball.ps = Obj("ps", go);
@@ -108,7 +110,7 @@ public class Scene
 		ballPrefabs = new GameObject[BallNames.Length];
 		for (int i = 0; i < BallNames.Length; i++)
 			ballPrefabs[i] = BallPrefab(BallNames[i], i);
-		binPrefab = BallPrefab("Bin", 6);
+		binPrefab = BallPrefab("Bin", 8);
 		woodBoxPrefab = Obj("WoodBox", null, 0, 0, 0, "Obstacle");
 		With<Obst>(woodBoxPrefab);
 		Body(woodBoxPrefab, 0.5f, false);
@@ -313,11 +315,16 @@ public class Scene
 		menu.PrvGameBtn = Obj("ReplayButton", mainMenu);
 		menu.instPanel = instructions;
 		menu.instTxt = instructionText;
+		onClick[menu.NewGameBtn] = menu.BuyAndNewGame;
+		onClick[menu.PrvGameBtn] = menu.ReplayAndNewGame;
+		onClick[Obj("SoundToggle", mainMenu)] = menu.ToggleSounds;
 
 		newReplay = Panel("NewReplay", false);
 		NewReplayPanel newOrReplay = With<NewReplayPanel>(newReplay);
 		newOrReplay.newBtn = Obj("NewLevelButton", newReplay);
 		newOrReplay.replayBtn = Obj("ReplayLevelButton", newReplay);
+		onClick[newOrReplay.newBtn] = generate.NewGameFuction;
+		onClick[newOrReplay.replayBtn] = generate.NewGameFuction;
 
 		exchange = Panel("Exchange", false);
 		Craft craft = With<Craft>(exchange);
@@ -336,12 +343,22 @@ public class Scene
 		craft.mainPnl = main;
 		craft.mainCam = mainCamera;
 		craft.startPanel = mainMenu;
+		// Craft shows what can be sold or bought once it has checked.
+		craft.selPanel.SetActive(false);
+		craft.buyPanel.SetActive(false);
+		onClick[craft.ironBtn] = craft.SellIron; onClick[craft.copperBtn] = craft.SellCoper;
+		onClick[craft.silverBtn] = craft.SellSilver; onClick[craft.goldBtn] = craft.SellGold;
+		onClick[craft.pickBtn] = craft.BuyPick; onClick[craft.lB1Btn] = craft.BuyLunchBox1;
+		onClick[craft.lB2Btn] = craft.BuyLunchBox2; onClick[craft.lB3Btn] = craft.BuyLunchBox3;
+		onClick[Obj("ExchangeClose", exchange)] = craft.clickToClose;
 
 		freeCrate = Panel("FreeCrate", false);
 		GetFreeCoinsAndSupplies crate = With<GetFreeCoinsAndSupplies>(freeCrate);
 		crate.restart = newReplay;
 		crate.instPnl = instructions;
 		crate.instText = instructionText;
+		onClick[freeCrate] = crate.clickCrate;
+		onClick[adButton] = ads.AddClicked;
 
 		options = Panel("Options", false);
 		OptionsMenu optionsMenu = With<OptionsMenu>(options);
@@ -354,6 +371,9 @@ public class Scene
 		optionsMenu.inactive = new Color32(90, 90, 90, 255);
 		onSlide[optionsMenu.musicSld] = optionsMenu.channgeMusicVolume;
 		onSlide[optionsMenu.SFXSld] = optionsMenu.channgeSoundFXVolume;
+		onClick[optionsMenu.musicbtn.gameObject] = optionsMenu.toggleMusic;
+		onClick[optionsMenu.sFXbtn.gameObject] = optionsMenu.toggleSFX;
+		onClick[Obj("SaveButton", options)] = globals.UpdateAndSaveData;
 
 		cameraOptions = Panel("CameraOptions", false);
 		CameraOptionsPanel cameraPanel = With<CameraOptionsPanel>(cameraOptions);
@@ -365,16 +385,24 @@ public class Scene
 		cameraPanel.inactive = optionsMenu.inactive;
 		cameraPanel.mainCam = cameraMove;
 		onSlide[cameraPanel.zPosSlider] = cameraPanel.changeZSelection;
+		onClick[cameraPanel.camAutoBtn.gameObject] = (Action)cameraPanel.cameraAuto + cameraPanel.cameraOptionsUdate;
+		onClick[cameraPanel.camManualBtn.gameObject] = (Action)cameraPanel.cameraManual + cameraPanel.cameraOptionsUdate;
+		onClick[cameraPanel.camMixedBtn.gameObject] = (Action)cameraPanel.cameraMixed + cameraPanel.cameraOptionsUdate;
 
 		help = Panel("Help", false);
 		tiltIcon = Obj("TiltIcon", help);
 		With<rotateWithDivice>(tiltIcon);
 		exit = Panel("Exit", false);
+		onClick[Obj("OptionsButton", main)] = () => options.SetActive(true);
+		onClick[Obj("CameraOptionsButton", main)] = () => cameraOptions.SetActive(true);
+		onClick[Obj("HelpButton", main)] = () => help.SetActive(true);
 
 		backButton = Obj("BackButton");
 		HandleAndroidButtons back = With<HandleAndroidButtons>(backButton);
 		back.main = mainMenu; back.xChange = exchange; back.instructions = instructions; back.endGame = endGame;
 		back.options = options; back.help = help; back.cameraOpts = cameraOptions; back.exit = exit;
+		onClick[Obj("QuitButton", exit)] = back.exitApp;
+		onClick[Obj("StayButton", exit)] = () => exit.SetActive(false);
 
 		// Services and the rest
 		playGames = Obj("PlayGames");
@@ -386,6 +414,7 @@ public class Scene
 		gps.pingAddress = "127.0.0.1";
 		gps.score = "board_score"; gps.famous = "board_wealth"; gps.coins = "board_coins"; gps.iron = "board_iron";
 		gps.copper = "board_copper"; gps.silver = "board_silver"; gps.gold = "board_gold"; gps.time = "board_time";
+		onClick[optionsMenu.leaderboardBtn] = gps.OnShowLeaderBoard;
 
 		fireBase = Obj("FireBase");
 		fireBaseExtern fire = With<fireBaseExtern>(fireBase);

@@ -69,6 +69,7 @@ public class GetFreeCoinsAndSupplies : MonoBehaviour
         instText.GetComponent<TypeWritter>().TypeText = adResText;
         instText.GetComponent<TypeWritter>().UpdateText = true;
         restart.SetActive(true);
+        this.gameObject.SetActive(false);
     }
 
 

@@ -29,11 +29,12 @@ public class MainMenuPanel : MonoBehaviour {
 	
 	public void BuyAndNewGame ()
 	{
-		GameObject.Find ("Player").GetComponent<GenerateBalls> ().buyNewLevel ();
+		GameObject.Find ("Player").GetComponent<GenerateBalls> ().NewGameFuction ();
 		}
 
 	public void ReplayAndNewGame ()
 	{
+		GameObject.Find ("Player").GetComponent<MapManagment> ().hideMap ();
 		GameObject.Find ("Player").GetComponent<GenerateBalls> ().replayLevel ();
 		}
 

@@ -30,6 +30,8 @@ public class TypeWritter : MonoBehaviour {
                 string t = PrvTxt + "   " + TypeText;
                 PrvTxt = TypeText;
                 UpdateText = false;
+                StopAllCoroutines();
+                thisTxt.text = string.Empty;
                 StartCoroutine(Typer(t));
             } else {
                 InstPanel.SetActive(false);

@@ -153,6 +153,8 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine) { Loop.StartCoroutine(this, routine); }
 
+		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
+
 		public void StartCoroutine(string methodName)
 		{
 			StartCoroutine((IEnumerator)Loop.Method(GetType(), methodName).Invoke(this, null));

@@ -55,10 +55,14 @@ public abstract class GameTest : IDisposable
 	protected void StartLevelOne()
 	{
 		Wait(1.5);
-		Do("press 1 clickToEnter");
-		Wait(0.1);
-		Do("press Exchange clickToClose");
-		Do("press 1 clickToEnter");
+		Do("press 1");
+		Do("press ExchangeClose");
+		Do("press 1");
+	}
+
+	protected void NotShown(string button)
+	{
+		Assert.Equal(button + " is not shown", Program.Run(scene, new[] { "press", button }));
 	}
 
 	/// <summary>A ball of the given colour placed on the board, as the spawner places one.</summary>

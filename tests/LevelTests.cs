@@ -4,14 +4,14 @@ using Xunit;
 public class LevelTests : GameTest
 {
 	[Fact]
-	public void MainMenuButtonsReplayTheLevelThenBuyTheNext()
+	public void MainMenuReplaysAndItsNewGameGoesByTheMap()
 	{
 		StartLevelOne();
 		Wait(1);
 		MainMenuPanel menu = scene.mainMenu.GetComponent<MainMenuPanel>();
 		Assert.False(menu.NewGameBtn.activeSelf);
 		Assert.True(menu.PrvGameBtn.activeSelf);
-		Do("press MainMenu ReplayAndNewGame");
+		Do("press ReplayButton");
 		Assert.Equal(1, Globals.level);
 		Assert.Equal(1, Globals.pick);
 		Assert.Equal(111 - 14, Globals.coins);
@@ -21,10 +21,14 @@ public class LevelTests : GameTest
 		Wait(1.1);
 		Assert.True(Globals.hasCompletedLevel);
 		Assert.True(menu.NewGameBtn.activeSelf);
-		Do("press MainMenu BuyAndNewGame");
-		Assert.Equal(2, Globals.level);
-		Assert.Equal(0, Globals.pick);
-		Assert.Equal(97 - 16, Globals.coins);
+		Do("press NewGameButton");
+		Assert.True(scene.mapCamera.activeSelf);
+		Assert.Equal(2, Script<MapSign>("2").LevelNumber);
+		Do("press ReplayButton");
+		Assert.True(scene.mainCamera.activeSelf);
+		Assert.False(scene.mapCamera.activeSelf);
+		Assert.Equal(1, Globals.level);
+		Assert.Equal(2, scene.player.GetComponent<GenerateBalls>().reapet);
 		Assert.True(Globals.isPlaying);
 		Assert.Equal(124, Globals.GameTime);
 	}
@@ -97,5 +101,12 @@ public class LevelTests : GameTest
 		Assert.InRange(Globals.levelDesign, 1, 12);
 		Wait(1);
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Ball"));
+
+		Globals.level = 64;
+		Globals.levelDesign = -1;
+		scene.player.GetComponent<DesignLevel>().DesLvl();
+		Wait(2);
+		Assert.Equal(8, generate.maxIndex);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Ball"), b => b.name == "Cyan" || b.name == "White");
 	}
 }

@@ -10,7 +10,8 @@ public class MapTests : GameTest
 		Wait(1);
 		Globals.G3Int = 12;
 		Wait(1.1);
-		Do("press Player NewGameFuction");
+		scene.newReplay.SetActive(true);
+		Do("press NewLevelButton");
 		Wait(0.1);
 		Assert.True(scene.mapCamera.activeSelf);
 		Assert.False(scene.mainCamera.activeSelf);
@@ -36,18 +37,17 @@ public class MapTests : GameTest
 	public void EnteringAMineNeedsCoinsAndAPickOrLunchbox()
 	{
 		Wait(1.5);
-		Do("press 1 clickToEnter");
+		Do("press 1");
 		Assert.True(scene.exchange.activeSelf);
 		Assert.Equal(0, Globals.level);
-		Wait(0.1);
-		Do("press Exchange clickToClose");
+		Do("press ExchangeClose");
 		Globals.pick = Globals.food = 0;
-		Do("press 1 clickToEnter");
+		Do("press 1");
 		Assert.True(scene.exchange.activeSelf);
 		Assert.True(scene.mapCamera.activeSelf);
-		Do("press Exchange clickToClose");
+		Do("press ExchangeClose");
 		Globals.food = 1;
-		Do("press 1 clickToEnter");
+		Do("press 1");
 		Assert.False(scene.mapCamera.activeSelf);
 		Assert.True(scene.mainCamera.activeSelf);
 		Assert.Equal(1, Globals.level);

@@ -13,7 +13,7 @@ public class SaveTests : GameTest
 	{
 		StartLevelOne();
 		Wait(1);
-		scene.cameraOptions.SetActive(true);
+		Do("press CameraOptionsButton");
 		Do("slide DepthSlider 7");
 		Globals.coins = 77;
 		Globals.iron = 2;
@@ -27,7 +27,7 @@ public class SaveTests : GameTest
 		Assert.False(Globals.ActiveMusic);
 		Assert.NotNull(GameObject.Find("1"));
 		Assert.Equal(-7, Globals.CamPosZ);
-		Do("press 1 clickToEnter");
+		Do("press 1");
 		Wait(0.1);
 		Assert.True(Globals.isPlaying);
 		Assert.Equal(-7, Globals.CamPosZ);

@@ -19,13 +19,13 @@ public class ServiceTests : GameTest
 		});
 		Assert.Equal("leaderboard board_score: 1|leaderboard board_wealth: 2|leaderboard board_coins: 3|leaderboard board_iron: 4|leaderboard board_copper: 5|leaderboard board_silver: 6|leaderboard board_gold: 7|leaderboard board_time: 8000",
 			string.Join("|", reports.Trim().Split(Environment.NewLine)));
-		Assert.Contains("board_time: 8000", Captured(() => Do("press PlayGames OnShowLeaderBoard")));
+		Assert.Contains("board_time: 8000", Captured(() => { Do("press OptionsButton"); Do("press LeaderboardButton"); }));
 	}
 
 	[Fact]
 	public void UnansweredPingShowsNotConnectedAfterTenSeconds()
 	{
-		scene.playGames.GetComponent<GooglePlayManager>().pingAddress = "no address";
+		scene.playGames.GetComponent<GooglePlayManager>().pingAddress = "";
 		Wait(9.5);
 		Assert.False(Globals.conectedToGP);
 		Wait(1);

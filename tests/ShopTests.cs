@@ -16,27 +16,27 @@ public class ShopTests : GameTest
 		Assert.True(craft.selPanel.activeSelf);
 		Assert.False(craft.buyPanel.activeSelf);
 		int[] prices = { 4, 10, 21, 39 };
-		string[] sells = { "SellIron", "SellCoper", "SellSilver", "SellGold" };
+		string[] sells = { "SellIron", "SellCopper", "SellSilver", "SellGold" };
 		int coins = 0;
 		for (int i = 0; i < 4; i++)
 		{
-			Do("press Exchange " + sells[i]);
+			Do("press " + sells[i]);
 			coins += prices[i];
 			Assert.Equal(coins, Globals.coins);
 		}
 		Assert.False(craft.selPanel.activeSelf);
+		NotShown("SellIron");
+		Assert.Equal(0, Globals.iron);
 		Assert.True(craft.lB3Btn.activeSelf);
-		Do("press Exchange BuyPick");
-		Do("press Exchange BuyLunchBox1");
-		Do("press Exchange BuyLunchBox2");
+		Do("press BuyPick");
+		Do("press BuyLunchBox1");
+		Do("press BuyLunchBox2");
 		Assert.Equal(74 - 5 - 11 - 25, Globals.coins);
 		Assert.Equal(new[] { 3, 1 + 3 }, new[] { Globals.pick, Globals.food });
 		Assert.Equal("3", scene.main.GetComponent<MainPanel>().picksTxt.text);
 		Assert.True(craft.lB2Btn.activeSelf);
 		Assert.False(craft.lB3Btn.activeSelf);
-		Do("press Exchange BuyLunchBox3");
-		Assert.Equal(-3, Globals.coins);
-		Do("press Exchange clickToClose");
+		Do("press ExchangeClose");
 		Assert.False(scene.exchange.activeSelf);
 		Assert.True(scene.mainMenu.activeSelf);
 	}
@@ -47,21 +47,23 @@ public class ShopTests : GameTest
 		StartLevelOne();
 		Globals.showAdd = true;
 		Wait(1.1);
-		Do("press AdButton AddClicked");
+		Do("press AdButton");
 		Assert.Equal(12, Globals.G3Int);
 		Assert.False(scene.adButton.activeSelf);
 		Assert.Equal("You get 12 gold coins", scene.instructionText.GetComponent<TypeWritter>().TypeText);
 		Globals.G3Bool = false;
 		scene.adButton.SetActive(true);
-		Do("press AdButton AddClicked");
+		Do("press AdButton");
 		Assert.Equal(3, Globals.pick);
 
 		scene.freeCrate.SetActive(true);
 		Globals.G4Bool = true;
-		Do("press FreeCrate clickCrate");
+		Do("press FreeCrate");
 		Assert.Equal(new[] { 111 + 5, 4, 1 + 3, 1 }, new[] { Globals.coins, Globals.pick, Globals.food, Globals.G4Int });
 		Assert.Equal("You get 5 coins, 1 pick, 1 large lunchbox and 1 iron mineral.", scene.instructionText.GetComponent<TypeWritter>().TypeText);
 		Assert.True(scene.newReplay.activeSelf);
+		NotShown("FreeCrate");
+		Assert.Equal(116, Globals.coins);
 
 		Dispose();
 		System.IO.Directory.CreateDirectory(folder);
@@ -70,7 +72,7 @@ public class ShopTests : GameTest
 		StartLevelOne();
 		Wait(1);
 		scene.freeCrate.SetActive(true);
-		Do("press FreeCrate clickCrate");
+		Do("press FreeCrate");
 		Assert.Equal(new[] { 111 + 29, 3 }, new[] { Globals.coins, Globals.pick });
 		Assert.False(scene.freeCrate.activeSelf);
 	}
