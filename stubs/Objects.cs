@@ -79,15 +79,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>() where T : class
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in components)
-				if (c is T match)
-					found.Add(match);
-			return found.ToArray();
-		}
-
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();
