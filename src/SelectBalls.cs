@@ -226,19 +226,7 @@ public class SelectBalls : MonoBehaviour
 
     void ClearSelected()
     {
-        for (int i = 0; i < selectedBalls.Count; i++)
-        {
-            if (selectedBalls[i].gameObject.activeInHierarchy)
-            {
-                selectedBalls[i].GetComponent<Ball>().activeScore = true;
-                selectedBalls[i].GetComponent<Ball>().isToBeDestroy = true;
-            }
-        }
-        selectedBalls.Clear();
-        if (Globals.ActiveSoundFX)
-        {
-            StartCoroutine("AudioSPlay");
-        }
+        ClearGroup(selectedBalls);
     }
 
     void NewWayGather(GameObject selctedObject)
@@ -387,24 +375,33 @@ public class SelectBalls : MonoBehaviour
     {
         // ballsToDelete records the size of the group before the list is cleared.
         ballsToDelete = listToBeDeleted.Count;
-        for (int i = 0; i < listToBeDeleted.Count; i++)
-        {
-            if (listToBeDeleted[i].gameObject.activeInHierarchy)
-            {
-                listToBeDeleted[i].GetComponent<Ball>().activeScore = true;
-                listToBeDeleted[i].GetComponent<Ball>().isToBeDestroy = true;
-            }
-        }
-
-        listToBeDeleted.Clear();
-        if (Globals.ActiveSoundFX)
-        {
-            StartCoroutine("AudioSPlay");
-        }
+        ClearGroup(listToBeDeleted);
 
         selectedBalls.Add(newSelectedObject);
         newSelectedObject.GetComponent<Ball>().selected = true;
 
+    }
+
+    /// <summary>
+    /// Marks every still-active ball of the group for scoring and destruction, empties the group
+    /// and plays the clear sound.
+    /// </summary>
+    void ClearGroup(List<GameObject> group)
+    {
+        for (int i = 0; i < group.Count; i++)
+        {
+            if (group[i].gameObject.activeInHierarchy)
+            {
+                group[i].GetComponent<Ball>().activeScore = true;
+                group[i].GetComponent<Ball>().isToBeDestroy = true;
+            }
+        }
+
+        group.Clear();
+        if (Globals.ActiveSoundFX)
+        {
+            StartCoroutine("AudioSPlay");
+        }
     }
 
 
