@@ -186,6 +186,7 @@ public static class Program
 			+ Goal("copper", Globals.G5Bool, Globals.G5Int, Globals.G5Goal) + Goal("silver", Globals.G6Bool, Globals.G6Int, Globals.G6Goal)
 			+ Goal("gold", Globals.G7Bool, Globals.G7Int, Globals.G7Goal);
 		List<GameObject> group = scene.player.GetComponent<SelectBalls>().selectedBalls;
+		string buttons = string.Join(", ", Buttons(scene).Keys);
 		return "level " + Globals.level + (Globals.isPlaying ? " (playing)" : Globals.hasCompletedLevel ? " (complete)" : "")
 			+ "  coins " + Globals.coins + "  picks " + Globals.pick + "  lunchboxes " + Globals.food
 			+ "  ores: iron " + Globals.iron + " copper " + Globals.coper + " silver " + Globals.silver + " gold " + Globals.gold
@@ -196,7 +197,7 @@ public static class Program
 			+ "\ninstruction: " + scene.instructionText.GetComponent<Text>().text
 			+ "\nopen: " + string.Join(", ", scene.panels.Where(p => p.activeSelf).Select(p => p.name))
 			+ (scene.mapCamera.activeSelf ? ", map" : "")
-			+ (Buttons(scene).Count > 0 ? "\nbuttons: " + string.Join(", ", Buttons(scene).Keys) : "")
+			+ (buttons != "" ? "\nbuttons: " + buttons : "")
 			+ (Globals.isPlaying && scene.mainCamera.activeInHierarchy ? "\nboard: " + Board(scene) : "")
 			+ (scene.mapCamera.activeInHierarchy ? "\nsigns: " + string.Join(", ", Signs().Select(s => s.levelTxt.text + " " + SignState(s))) : "")
 			+ "\nview: camera " + scene.mainCamera.transform.position + " fov " + scene.mainCamera.GetComponent<Camera>().fieldOfView.ToString(CultureInfo.InvariantCulture)
