@@ -430,6 +430,7 @@ public class Scene
 		MusicList list = With<MusicList>(musicList);
 		list.normal = new AudioClip { name = "normal" };
 		list.high = new AudioClip { name = "high score" };
+		musicList.GetComponent<AudioSource>().clip = list.normal;
 		frames = Obj("FrameCounter");
 		With<frameCounter>(frames).frc = Label(frames, "FPS");
 
