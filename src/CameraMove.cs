@@ -151,9 +151,9 @@ public class CameraMove : MonoBehaviour {
 					}
 				}
 
-				// Removing at i shifts the next ball into i, while i still advances, so every
-				// other entry is skipped.
+				// Removing at i shifts the next ball into i, so i steps back to check it.
 				visableBall.RemoveAt (i);
+				i--;
 			}
 		}
 
@@ -184,6 +184,7 @@ public class CameraMove : MonoBehaviour {
 					break;
 				}
 				visableBall.RemoveAt (i);
+				i--;
 			}
 		}
 
@@ -204,9 +205,9 @@ public class CameraMove : MonoBehaviour {
     void CheckForPos()
     {
 		if(autoMovment){
-			if (Globals.isPlaying) {
+			if (Globals.isPlaying && cameraX != null && cameraY != null) {
 				startPos = targetPos;
-				// Needs both targets set; the new move begins where the last target was.
+				// Waits until both targets are set; the new move begins where the last target was.
 				targetPos = new Vector3 (cameraX.transform.position.x, cameraY.transform.position.y, Globals.CamPosZ);
 				currentTime = 0.0f;
 			} 

@@ -108,11 +108,13 @@ public abstract class GameTest : IDisposable
 		return null;
 	}
 
+	/// <summary>What the action prints, with the faults the loop logs.</summary>
 	protected static string Captured(Action action)
 	{
 		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
+		TextWriter console = Console.Out, errors = Console.Error;
 		Console.SetOut(output);
+		Console.SetError(output);
 		try
 		{
 			action();
@@ -120,6 +122,7 @@ public abstract class GameTest : IDisposable
 		finally
 		{
 			Console.SetOut(console);
+			Console.SetError(errors);
 		}
 		return output.ToString();
 	}

@@ -91,6 +91,34 @@ public class PanelTests : GameTest
 	}
 
 	[Fact]
+	public void AutoCameraTargetsABallInsideTheLimitsAndWaitsWhileNoneIsShown()
+	{
+		StartLevelOne();
+		Wait(1);
+		GameObject[] balls = { Ball(0, 2, -3), Ball(1, 3, -3), Ball(2, 7, -3), Ball(3, 5, -3) };
+		Wait(0.1);
+		CameraMove move = scene.mainCamera.GetComponent<CameraMove>();
+		move.limitAr = 4.5f;
+		move.limitDex = 5.5f;
+		move.limitKato = -5;
+		move.visableBall = new System.Collections.Generic.List<GameObject>(balls);
+		move.ballIndex = 0;
+		move.GetCoordinates();
+		Assert.Same(balls[3], move.cameraX);
+
+		Wait(11);
+		Globals.G3Int = 12;
+		Globals.GameTime = 2;
+		Wait(3.5);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
+		Do("press NewGameButton");
+		Wait(1);
+		Assert.DoesNotContain("CameraMove", Captured(() => { Do("press 2"); Wait(0.5); }));
+		Assert.True(Globals.isPlaying);
+		Assert.NotNull(move.cameraX);
+	}
+
+	[Fact]
 	public void BackClosesTheTopPanelThenOffersExit()
 	{
 		Wait(0.1);

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -15,18 +14,22 @@ public class SaveTests : GameTest
 		Wait(1);
 		Do("press CameraOptionsButton");
 		Do("slide DepthSlider 7");
-		Globals.coins = 77;
+		Globals.coins = 200;
 		Globals.iron = 2;
 		Globals.G3Int = 5;
 		Globals.ActiveMusic = false;
 		scene.player.GetComponent<Globals>().UpdateAndSaveData();
 		Build();
 		Wait(1.1);
-		Assert.Equal(new[] { 77, 2, 1, 5, 12 }, new[] { Globals.coins, Globals.iron, Globals.level, Globals.G3Int, Globals.G3Goal });
+		Assert.Equal(new[] { 200, 2, 1, 5, 12 }, new[] { Globals.coins, Globals.iron, Globals.level, Globals.G3Int, Globals.G3Goal });
 		Assert.True(Globals.G3Bool);
 		Assert.False(Globals.ActiveMusic);
 		Assert.NotNull(GameObject.Find("1"));
 		Assert.Equal(-7, Globals.CamPosZ);
+		scene.player.GetComponent<MapManagment>().showXChange();
+		Wait(0.1);
+		Assert.Equal(200, Globals.coins);
+		Do("press ExchangeClose");
 		Do("press 1");
 		Wait(0.1);
 		Assert.True(Globals.isPlaying);
@@ -64,18 +67,7 @@ public class SaveTests : GameTest
 #pragma warning disable SYSLIB0011
 			new BinaryFormatter().Serialize(file, new System.Collections.ArrayList { 1 });
 #pragma warning restore SYSLIB0011
-		StringWriter errors = new StringWriter();
-		TextWriter console = Console.Error;
-		Console.SetError(errors);
-		try
-		{
-			Wait(0.1);
-		}
-		finally
-		{
-			Console.SetError(console);
-		}
-		Assert.Contains("Unexpected type in save data: System.Collections.ArrayList", errors.ToString());
+		Assert.Contains("Unexpected type in save data: System.Collections.ArrayList", Captured(() => Wait(0.1)));
 		Assert.Equal(0, Globals.pick);
 		Assert.Null(GameObject.Find("1"));
 	}
