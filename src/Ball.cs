@@ -63,6 +63,7 @@ public class Ball : MonoBehaviour {
 		glow = false;
 		selected = false;
 		restSelection = false;
+		activeScore = false;
 
         if (ps != null)
             ps.SetActive(false); 

@@ -85,6 +85,14 @@ public class BoardTests : GameTest
 		Assert.False(bin.activeSelf);
 		Assert.False(farRed.activeSelf);
 		Assert.True(farBlue.activeSelf);
+		// A cleared ball used again, as the pool does, and marked by a bin: it scores nothing.
+		int score = Globals.Gamescore;
+		group[0].transform.position = farRed.transform.position;
+		group[0].SetActive(true);
+		group[0].GetComponent<Ball>().isToBeDestroy = true;
+		Wait(0.2);
+		Assert.False(group[0].activeSelf);
+		Assert.Equal(score, Globals.Gamescore);
 
 		GameObject[] line = Group(2, 3);
 		line[0].GetComponent<Ball>().duble = true;
