@@ -12,8 +12,10 @@ public class Craft : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Overwrites any coins already held with 123 whenever this component starts.
-        Globals.coins = 123;
+        // Tops the coins up to 123 when this component starts, so a new player can enter a mine;
+        // coins already above that are kept.
+        if (Globals.coins < 123)
+            Globals.coins = 123;
         // First refresh after 1 second, then every 2 seconds; the sell and buy methods also
         // refresh at once.
         InvokeRepeating("checkActives", 1f, 2f);
