@@ -134,9 +134,8 @@ public class GenerateBalls : MonoBehaviour
     }
     public void replayLevel()
     {
-        // Affordability uses 12 + level while the charge is ceil(12 + 1.2 * level); at level 20 it
-        // checks 32 but takes 36.
-        if (Globals.pick > 0 && (Globals.coins >= 12 + Globals.level))
+        // A replay costs ceil(12 + 1.2 * level); level 20 costs 36.
+        if (Globals.pick > 0 && (Globals.coins >= System.Math.Ceiling(12 + 1.2 * Globals.level)))
         {
             Globals.coins -= (int)System.Math.Ceiling(12 + 1.2 * Globals.level);
             Globals.pick--;
@@ -185,7 +184,7 @@ public class GenerateBalls : MonoBehaviour
             GameObject.Find("Main Camera").GetComponent<CameraMove>().GetCoordinates();
 
         }
-        else if (Globals.food > 0 && (Globals.coins >= 12 + Globals.level))
+        else if (Globals.food > 0 && (Globals.coins >= System.Math.Ceiling(12 + 1.2 * Globals.level)))
         {
             Globals.coins -= (int)System.Math.Ceiling(12 + 1.2 * Globals.level);
             Globals.food--;
@@ -232,7 +231,7 @@ public class GenerateBalls : MonoBehaviour
             GameObject.Find("Main Camera").GetComponent<CameraMove>().GetCoordinates();
 
         }
-        else if ((Globals.coins < 12 + Globals.level) && Globals.iron <= 0 && Globals.coper <= 0 && Globals.silver <= 0 && Globals.gold <= 0)
+        else if ((Globals.coins < System.Math.Ceiling(12 + 1.2 * Globals.level)) && Globals.iron <= 0 && Globals.coper <= 0 && Globals.silver <= 0 && Globals.gold <= 0)
         {
             Globals.coins += 123;
             freeGoodies.SetActive(true);

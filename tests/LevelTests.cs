@@ -53,10 +53,10 @@ public class LevelTests : GameTest
 		Globals.level = 20;
 		Globals.coins = 32;
 		generate.replayLevel();
-		Assert.Equal(new[] { -4, 3 }, new[] { Globals.coins, Globals.pick });
-		generate.replayLevel();
-		Assert.Equal(123 - 4, Globals.coins);
+		Assert.Equal(32 + 123, Globals.coins);
 		Assert.True(scene.freeCrate.activeSelf);
+		generate.replayLevel();
+		Assert.Equal(new[] { 155 - 36, 3 }, new[] { Globals.coins, Globals.pick });
 		Globals.coins = 5;
 		Globals.iron = 1;
 		generate.buyNewLevel();
