@@ -45,8 +45,8 @@ public class MapManagment : MonoBehaviour {
    
 
     /// <summary>
-    /// Rebuilds the signs from saved positions; sign i is named and numbered i+1 and costs i+11
-    /// coins.
+    /// Rebuilds the signs from saved positions; sign i is named and numbered i+1 and costs what
+    /// showMap priced it at when the spot was added, ceil(12 + 3.4 * (i+1)) coins.
     /// </summary>
     public void AddOldSpots()
     {
@@ -54,7 +54,7 @@ public class MapManagment : MonoBehaviour {
         {
             inst = Instantiate(mineSign, new Vector3(Globals.mapsPositions[i].mapX, mapY, Globals.mapsPositions[i].mapZ), mineSign.transform.rotation);
             inst.name = (i + 1).ToString();
-            inst.GetComponent<MapSign>().coinsToBuy = i + 11;
+            inst.GetComponent<MapSign>().coinsToBuy = (Int32)Math.Ceiling(12 + (3.4 * (i + 1)));
             inst.GetComponent<MapSign>().LevelNumber = i+1;
             inst.GetComponent<MapSign>().isActiveTargetForPlayer = false;
             // Only the last saved spot becomes the player's active target, and the player sign is

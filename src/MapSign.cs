@@ -33,7 +33,7 @@ public class MapSign : MonoBehaviour {
        
 
         // Clicks only count while no round is running and the map camera is shown.
-        if (!Globals.isPlaying && GameObject.Find("MapCamera").activeInHierarchy)
+        if (!Globals.isPlaying && GameObject.Find("MapCamera") != null)
         {
             
             if (Globals.coins >= coinsToBuy )
@@ -93,9 +93,6 @@ public class MapSign : MonoBehaviour {
         else
         {
             GetComponent<MeshRenderer>().material = doneMat;
-            // Once a sign is no longer the target it keeps the done material and stops checking,
-            // so turning it active again later will not restore activeMat.
-            CancelInvoke("checkIfIHavePlayedTheLevel");
         }
     }
     void checkIfIHaveTheCoins()

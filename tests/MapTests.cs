@@ -31,6 +31,9 @@ public class MapTests : GameTest
 		Assert.Same(sign.doneMat, GameObject.Find("1").GetComponent<MeshRenderer>().material);
 		Assert.Equal((Color)sign.canBuyColor, sign.enterLevel.GetComponent<UnityEngine.UI.Image>().color);
 		Assert.Same(scene.mapCamera.GetComponent<Camera>(), sign.plate.worldCamera);
+		Build();
+		Wait(0.1);
+		Assert.Equal(19, Script<MapSign>("2").coinsToBuy);
 	}
 
 	[Fact]

@@ -13,7 +13,7 @@ public class StartTests : GameTest
 		Assert.True(scene.mapCamera.activeSelf);
 		Assert.False(scene.mainCamera.activeSelf);
 		MapSign sign = Script<MapSign>("1");
-		Assert.Equal(11, sign.coinsToBuy);
+		Assert.Equal(16, sign.coinsToBuy);
 		Assert.Equal(new Vector3(-470, -49, -9520), sign.transform.position);
 		PlayerSign marker = scene.playerSign.GetComponent<PlayerSign>();
 		Assert.Same(sign.gameObject, marker.targetObject);
