@@ -33,9 +33,9 @@ public class GooglePlayManager : MonoBehaviour {
 		Ping ping = new Ping (pingAddress);
 		while (true) {
 
-			// isDone only says the ping finished, not that it reached the host; this is the only
-			// thing that sets the connected flag.
-			if (ping.isDone) {
+			// isDone only says the ping finished; a time of -1 says it did not reach the host.
+			// This is the only thing that sets the connected flag.
+			if (ping.isDone && ping.time >= 0) {
 				Globals.conectedToGP= true;
 				logoCanvas.sprite = gameLogo;
 				logoCanvas.color = new Color32 (255, 215, 0, 255);
@@ -76,8 +76,7 @@ public class GooglePlayManager : MonoBehaviour {
 
 	public void UpdateLeaderBoards ()
 	{
-		Thread t = new Thread(new ThreadStart(MTUpdateLeaderBoards));
-		t.Start ();
+		MTUpdateLeaderBoards ();
 	}
 
 	/// <summary>

@@ -6,17 +6,24 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>A real ICMP echo, sent and waited for (a second at most) when the Ping is made.</summary>
+	/// <summary>A real ICMP echo, sent and waited for (a second at most) when the Ping is made; time is
+	/// the round trip in milliseconds, -1 without a reply.</summary>
 	public class Ping
 	{
 		public bool isDone { get; private set; }
+		public int time { get; private set; } = -1;
 
 		public Ping(string address)
 		{
 			try
 			{
 				using (System.Net.NetworkInformation.Ping echo = new System.Net.NetworkInformation.Ping())
-					isDone = echo.Send(address, 1000).Status == System.Net.NetworkInformation.IPStatus.Success;
+				{
+					System.Net.NetworkInformation.PingReply reply = echo.Send(address, 1000);
+					isDone = reply.Status == System.Net.NetworkInformation.IPStatus.Success;
+					if (isDone)
+						time = (int)reply.RoundtripTime;
+				}
 			}
 			catch (Exception)
 			{

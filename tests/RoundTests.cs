@@ -27,8 +27,6 @@ public class RoundTests : GameTest
 		Assert.True(scene.endGame.GetComponent<EndGamePanel>().G3Im.activeSelf);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
 		Assert.True(File.Exists(Path.Combine(folder, "player.dgs")));
-		for (int i = 0; i < 100 && !reports.Contains("board_time"); i++)
-			System.Threading.Thread.Sleep(20);
 		Assert.Contains("leaderboard board_score: 70", reports);
 	}
 

@@ -11,12 +11,7 @@ public class ServiceTests : GameTest
 		Wait(0.1);
 		Globals.Gamescore = 1; Globals.hallOFWealth = 2; Globals.coins = 3; Globals.iron = 4;
 		Globals.coper = 5; Globals.silver = 6; Globals.gold = 7; Globals.SumOfGameTime = 8;
-		string reports = Captured(() =>
-		{
-			scene.playGames.GetComponent<GooglePlayManager>().UpdateLeaderBoards();
-			for (int i = 0; i < 100; i++)
-				System.Threading.Thread.Sleep(20);
-		});
+		string reports = Captured(() => scene.playGames.GetComponent<GooglePlayManager>().UpdateLeaderBoards());
 		Assert.Equal("leaderboard board_score: 1|leaderboard board_wealth: 2|leaderboard board_coins: 3|leaderboard board_iron: 4|leaderboard board_copper: 5|leaderboard board_silver: 6|leaderboard board_gold: 7|leaderboard board_time: 8000",
 			string.Join("|", reports.Trim().Split(Environment.NewLine)));
 		Assert.Contains("board_time: 8000", Captured(() => { Do("press OptionsButton"); Do("press LeaderboardButton"); }));
