@@ -15,7 +15,9 @@ public class Craft : MonoBehaviour
         // Tops the coins up to 123 when this component starts, so a new player can enter a mine;
         // coins already above that are kept.
         if (Globals.coins < 123)
+        {
             Globals.coins = 123;
+        }
         // First refresh after 1 second, then every 2 seconds; the sell and buy methods also
         // refresh at once.
         InvokeRepeating("checkActives", 1f, 2f);
