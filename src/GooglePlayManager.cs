@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using GooglePlayGames;
-using System.Threading;
 
 public class GooglePlayManager : MonoBehaviour {
 

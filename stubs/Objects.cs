@@ -137,11 +137,6 @@ namespace UnityEngine
 			Loop.invokes.Add(new Loop.Repeat { owner = this, method = methodName, due = Loop.time + time, rate = repeatRate });
 		}
 
-		public void CancelInvoke(string methodName)
-		{
-			Loop.invokes.RemoveAll(r => r.owner == (object)this && r.method == methodName);
-		}
-
 		public void StartCoroutine(IEnumerator routine) { Loop.StartCoroutine(this, routine); }
 
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
